@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum AttackAreaMode
-{
-    Player,
-    Enemy,
-    All
-}
 /// <summary>
 /// Hit area attached to a bullet or enemy; mode decides which defeat modes it can hurt.
 /// </summary>

@@ -1,12 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 
-public enum DefeatCharacterMode
-{
-    Player,
-    Enemy,
-    All
-}
 /// <summary>
 /// Takes damage from hit areas on layer 9, plays hurt or defeat sounds and destroys the object at
 /// zero health.
