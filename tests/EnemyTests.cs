@@ -11,30 +11,26 @@ public class EnemyTests
         Stage1 stage = Play.Stage();
         var boss = stage.boss.GetComponent<BaseCharacterScript>();
         BaseAttackArea area = Play.Area(AttackAreaMode.Enemy);
-        Play.Hit(area, stage.boss);
-        Assert.Equal(100, boss.currentHealth);
+        void Expect(float health)
+        {
+            Play.Hit(area, stage.boss);
+            Assert.Equal(health, boss.currentHealth);
+        }
+        Expect(100);
         area.attackAreaMode = AttackAreaMode.Player;
-        Play.Hit(area, stage.boss);
-        Assert.Equal(90, boss.currentHealth);
+        Expect(90);
         Assert.True(Play.Played("Player_Hurt_1") || Play.Played("Player_Hurt_2") || Play.Played("Player_Hurt_3"));
         Assert.Equal("Flash", stage.boss.GetComponent<Animator>().states[1]);
         area.attackAreaMode = AttackAreaMode.All;
-        Play.Hit(area, stage.boss);
-        Assert.Equal(80, boss.currentHealth);
-
+        Expect(80);
         boss.isInvincible = true;
-        Play.Hit(area, stage.boss);
-        Assert.Equal(80, boss.currentHealth);
+        Expect(80);
         area.isBreakInvincible = true;
-        Play.Hit(area, stage.boss);
-        Assert.Equal(70, boss.currentHealth);
-
+        Expect(70);
         area.isOnGroundTrigger = true;
-        Play.Hit(area, stage.boss);
-        Assert.Equal(70, boss.currentHealth);
+        Expect(70);
         boss.isGround = true;
-        Play.Hit(area, stage.boss);
-        Assert.Equal(60, boss.currentHealth);
+        Expect(60);
 
         int defeats = 0;
         stage.boss.GetComponent<EnemyCharacterDefeat>().defeatEvent += () => defeats++;
@@ -89,9 +85,13 @@ public class EnemyTests
         Assert.True(ball.gameObject.activeSelf && !charge.gameObject.activeSelf);
         Assert.Null(ball.parent);
         Assert.Equal(charge.position, ball.position);
-        Play.Frames(300);
+        Play.Frames(280);
+        Assert.True(ball.gameObject.activeSelf);
+        Play.Frames(20);
         Assert.True(charge.gameObject.activeSelf && !ball.gameObject.activeSelf);
-        Play.Frames(300);
+        Play.Frames(280);
+        Assert.False(ball.gameObject.activeSelf);
+        Play.Frames(20);
         Assert.True(ball.gameObject.activeSelf);
     }
 

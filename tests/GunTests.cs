@@ -15,10 +15,13 @@ public class GunTests
         Assert.Equal(1, PoolManager.Instance.GetActiveCount("CharacterBaseBullet"));
         P_CharacterBaseBullet bullet = UnityEngine.Object.FindObjectOfType<P_CharacterBaseBullet>();
         Assert.Equal(stage.player.transform.Find("FirePoint").position, bullet.transform.position);
-        Assert.True(bullet._direction.x > 0 && Math.Abs(bullet._direction.y / bullet._direction.x) <= 0.25f);
-        Play.Frames(4);
-        attack.attackEvent();
-        Assert.Equal(2, PoolManager.Instance.GetActiveCount("CharacterBaseBullet"));
+        for (int shot = 2; shot <= 10; shot++)
+        {
+            Play.Frames(4);
+            attack.attackEvent();
+        }
+        Assert.Equal(10, PoolManager.Instance.GetActiveCount("CharacterBaseBullet"));
+        Assert.All(Play.Angles<P_CharacterBaseBullet>(), angle => Assert.InRange(angle, -14.1, 14.1));
 
         var gun = stage.player.GetComponent<PlayerCharacterBaseBullet>();
         stage.player.AddComponent<PlayerNormalBulletSpeedUp>();

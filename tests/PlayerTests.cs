@@ -189,11 +189,13 @@ public class PlayerTests
         Assert.Equal(0, character.currentHealth);
         Assert.True(character.isDead);
         character.Heal(10);
-        character.TakeDamage(10);
         Assert.Equal(0, character.currentHealth);
         character.Initialize();
         Assert.Equal(100, character.currentHealth);
         Assert.False(character.isDead);
+        character.isDead = true;
+        character.TakeDamage(10);
+        Assert.Equal(100, character.currentHealth);
 
         character.SwitchInvincible(0.5f);
         Play.Frames(28);
