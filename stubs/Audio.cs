@@ -23,11 +23,9 @@ namespace UnityEngine
         /// <summary>The newest samples of the clip it plays, zeros when it plays nothing.</summary>
         public void GetOutputData(float[] data, int channel)
         {
+            int length = isPlaying ? clip?.samples.Length ?? 0 : 0;
             for (int i = 0; i < data.Length; i++)
-            {
-                int length = clip?.samples.Length ?? 0;
-                data[i] = isPlaying && length > 0 ? clip.samples[((clip.newest - data.Length + i) % length + length) % length] : 0;
-            }
+                data[i] = length > 0 ? clip.samples[((clip.newest - data.Length + i) % length + length) % length] : 0;
         }
     }
 
