@@ -57,7 +57,7 @@ public class Stage1
         GameObject fog = Make("Fog", player.transform, 0, 0, false);
 
         PlayerCharacterDefeat defeat = Add<PlayerCharacterDefeat>(player, ("defeatCharacterMode", DefeatCharacterMode.Player),
-            ("animator", animators[0]), ("rigidbody2D_", body), ("_hurtSoundEffects", new GameObject[3]));
+            ("animator", animators[0]), ("rigidbody2D_", body));
         Add<HideMode>(player, ("hideSprites", new[] { new Sprite { name = "Barrel" }, new Sprite { name = "Bush" }, new Sprite { name = "Rock" } }),
             ("spriteRenderer", hideRenderer), ("normalAnimatorGroup", normalLook), ("fogObject", fog), ("hideSound", Resources.Load("HideSound")));
         Add<PlayerAnimatorCheckScript>(player, ("animator", animators), ("spriteRenderer", renderers));
@@ -87,7 +87,7 @@ public class Stage1
         BaseCharacterScript character = Add<BaseCharacterScript>(boss, ("isCharacterActive", true));
         Box(boss, 2, 14, true);
         EnemyCharacterDefeat defeat = Add<EnemyCharacterDefeat>(boss, ("defeatCharacterMode", DefeatCharacterMode.Enemy),
-            ("animator", boss.AddComponent<Animator>()), ("_hurtSoundEffects", new GameObject[3]));
+            ("animator", boss.AddComponent<Animator>()));
         Add<EnemyStage1Boss>(boss, ("laserBall", Resources.Load("LaserBall")), ("baseCharacterScript", character));
         Add<EnemyStage1BossDefeatEvent>(boss, ("characterDefeat", defeat));
         boss.SetActive(true);

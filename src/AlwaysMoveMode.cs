@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One-shot switch: it turns alwayMove on and then removes itself, which triggers OnDestroy.
+/// Keeps alwayMove on while this component is on the object; removing it runs OnDestroy, which
+/// turns alwayMove off.
 /// </summary>
 public class AlwaysMoveMode : MonoBehaviour
 {
@@ -11,9 +12,6 @@ public class AlwaysMoveMode : MonoBehaviour
     {
         moveMode = GetComponent<MoveMode>();
         moveMode.alwayMove = true;
-        // Destroying this component runs OnDestroy, which sets alwayMove back to false, so the
-        // forced movement lasts only until the end of this frame.
-        Destroy(gameObject.GetComponent<AlwaysMoveMode>());
     }
 
     private void OnDestroy()

@@ -64,7 +64,7 @@ public class BaseCharacterDefeat : BaseCharacterController
     }
     protected virtual void LoadHurtSoundEffect()
     {
-        // Needs the array to hold at least three slots in the inspector; a smaller one throws.
+        _hurtSoundEffects = new GameObject[3];
         _hurtSoundEffects[0] = Resources.Load<GameObject>("SoundEffect/Hurt/Player_Hurt_1");
         _hurtSoundEffects[1] = Resources.Load<GameObject>("SoundEffect/Hurt/Player_Hurt_2");
         _hurtSoundEffects[2] = Resources.Load<GameObject>("SoundEffect/Hurt/Player_Hurt_3");

@@ -91,12 +91,12 @@ public class BaseCharacterScript : MonoBehaviour
 
     /// <summary>
     /// Invoke looks up the method by name, so renaming CancleInvincible silently breaks the
-    /// timeout. Calling this again schedules another reset without cancelling the first, so the
-    /// earlier timer can end the later invincibility early.
+    /// timeout. Calling this again cancels the pending reset, so only the latest timer ends it.
     /// </summary>
     public virtual void SwitchInvincible(float time)
     {
         isInvincible = true;
+        CancelInvoke("CancleInvincible");
         Invoke("CancleInvincible", time);
     }
 

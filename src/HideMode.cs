@@ -31,6 +31,7 @@ public class HideMode : MonoBehaviour
         }
         else
         {
+            maskTime = 0;
             // The reveal runs only while hidden, so fog and sound play once per un-hide rather
             // than every moving frame.
             if (!normalAnimatorGroup.activeSelf)
@@ -38,7 +39,6 @@ public class HideMode : MonoBehaviour
                 characterScript.isInvincible = false;
                 fogObject.SetActive(true);
                 Singleton<SoundEffectManager>.Instance.PlaySoundEffect(hideSound);
-                maskTime = 0;
                 normalAnimatorGroup.SetActive(true);
                 spriteRenderer.gameObject.SetActive(false);
             }

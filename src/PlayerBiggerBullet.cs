@@ -59,7 +59,7 @@ public class PlayerBiggerBullet : BaseCharacterBullet
         attackMode.attackEvent += ShootFunction;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         attackMode.attackEvent -= ShootFunction;
     }

@@ -40,7 +40,7 @@ public class PlayerCharacterAutoMaticBullet : BaseCharacterBullet
         attackMode.attackEvent += ShootFunction;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         attackMode.attackEvent -= ShootFunction;
     }

@@ -38,12 +38,10 @@ public class PlayerCharacterBaseBullet : BaseCharacterBullet
     private void OnEnable()
     {
         attackMode = GetComponent<AttackMode>();
-        // Subscribed on every enable but removed only on destroy, so disabling and enabling adds a
-        // second handler.
         attackMode.attackEvent += ShootFunction;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         attackMode.attackEvent -= ShootFunction;
     }

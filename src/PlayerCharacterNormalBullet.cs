@@ -29,7 +29,7 @@ public class PlayerCharacterNormalBullet : BaseCharacterBullet
         attackMode.attackEvent += ShootFunction;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         attackMode.attackEvent -= ShootFunction;
     }

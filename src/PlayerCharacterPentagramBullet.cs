@@ -41,7 +41,7 @@ public class PlayerCharacterPentagramBullet : BaseCharacterBullet
         attackMode.attackEvent += ShootFunction;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         attackMode.attackEvent -= ShootFunction;
     }

@@ -45,17 +45,13 @@ public class PlayerXianBullet : BaseCharacterBullet
         base.BaseAwake();
     }
 
-    /// <summary>
-    /// Subscribes in OnEnable but unsubscribes only in OnDestroy, so every disable and enable adds
-    /// one more handler and the spread fires once per extra subscription.
-    /// </summary>
     private void OnEnable()
     {
         attackMode = GetComponent<AttackMode>();
         attackMode.attackEvent += ShootFunction;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         attackMode.attackEvent -= ShootFunction;
     }

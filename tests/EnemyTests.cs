@@ -19,6 +19,7 @@ public class EnemyTests
         Expect(100);
         area.attackAreaMode = AttackAreaMode.Player;
         Expect(90);
+        // Stage 1 gives the boss no hurt sounds; its Awake loads them.
         Assert.True(Play.Played("Player_Hurt_1") || Play.Played("Player_Hurt_2") || Play.Played("Player_Hurt_3"));
         Assert.Equal("Flash", stage.boss.GetComponent<Animator>().states[1]);
         area.attackAreaMode = AttackAreaMode.All;

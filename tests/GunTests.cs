@@ -57,12 +57,21 @@ public class GunTests
         Assert.Equal(new[] { -26.6, 26.6 }, Play.Angles<BaseBullet>());
         stage.player.GetComponent<PlayerCharacterAutoMaticBullet>().ChildBulletFunction();
         Assert.Equal(new[] { -153.4, -26.6, 26.6, 153.4 }, Play.Angles<AutoMaticBullets>());
+
+        var gun = stage.player.GetComponent<PlayerCharacterAutoMaticBullet>();
+        gun.enabled = false;
+        gun.enabled = true;
+        Assert.Equal(2, stage.player.GetComponent<AttackMode>().attackEvent.GetInvocationList().Length);
     }
 
     [Fact]
     public void BiggerBulletsGrowUntilTheVoiceDrops()
     {
-        Play.Stage(typeof(PlayerBiggerBullet), (Play.Middling, 0.5f), (0, 0.2f), (Play.Middling, 1));
+        Stage1 stage = Play.Stage(typeof(PlayerBiggerBullet), (Play.Middling, 0.5f), (0, 0.2f), (Play.Middling, 1));
+        var gun = stage.player.GetComponent<PlayerBiggerBullet>();
+        gun.enabled = false;
+        gun.enabled = true;
+        Assert.Single(stage.player.GetComponent<AttackMode>().attackEvent.GetInvocationList());
         Play.Frames(40);
         var scales = Play.Take<BiggerBullet>().ConvertAll(b => b.transform.localScale.x);
         Assert.True(scales.Count > 3);

@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests
 {
     [Fact]
-    public void KeyRunsRightAndAlwaysMoveRunsForOneFrame()
+    public void KeyRunsRightAndAlwaysMoveKeepsRunning()
     {
         Stage1 stage = Play.Stage();
         var body = stage.player.GetComponent<Rigidbody2D>();
@@ -21,11 +21,13 @@ public class PlayerTests
         Assert.False(move.isMove);
 
         body.velocity = Vector2.zero;
-        stage.player.AddComponent<AlwaysMoveMode>();
-        Play.Frames(1);
+        var always = stage.player.AddComponent<AlwaysMoveMode>();
+        Play.Frames(3);
         Assert.Equal(16, body.velocity.x);
-        Assert.Null(stage.player.GetComponent<AlwaysMoveMode>());
-        Assert.False(move.alwayMove);
+        Assert.True(move.isMove && move.alwayMove);
+        Object.Destroy(always);
+        Play.Frames(2);
+        Assert.False(move.isMove || move.alwayMove);
     }
 
     [Fact]
@@ -97,6 +99,11 @@ public class PlayerTests
         var character = stage.player.GetComponent<BaseCharacterScript>();
         GameObject hidden = stage.player.transform.Find("HideSprite").gameObject;
         GameObject look = stage.player.transform.Find("NormalLook").gameObject;
+        var body = stage.player.GetComponent<Rigidbody2D>();
+        Play.Frames(40);
+        body.velocity = new Vector2(1, 0);
+        Play.Frames(1);
+        body.velocity = Vector2.zero;
         Play.Frames(50);
         Assert.False(character.isInvincible);
         Play.Frames(12);
