@@ -88,15 +88,14 @@ public class SimpleMicrophoneInput : Singleton<SimpleMicrophoneInput>
             }
 
             // RMS: for samples of ±0.1 throughout, sum/512 = 0.01, so the result is 0.1.
-            float rawVolume = Mathf.Sqrt(sum / samples.Length);
-            this.rawVolume = rawVolume;
+            rawVolume = Mathf.Sqrt(sum / samples.Length);
 
             // Scaling the Lerp factor by deltaTime × 60 keeps smoothing about frame-rate
             // independent: at 60 fps it is 0.3 per frame. Above roughly 200 fps-equivalent steps
             // (factor > 1) Lerp clamps to the target.
             smoothedVolume = Mathf.Lerp(
                 smoothedVolume,
-                this.rawVolume * volumeMultiplier,
+                rawVolume * volumeMultiplier,
                 smoothingSpeed * Time.deltaTime * 60f
             );
 
