@@ -34,8 +34,8 @@ public class FoxEnemyAttack : MonoBehaviour
         if (currentTime > attackSpeedTime)
         {
             currentTime = 0;
-            Instantiate(fireGameObjectU_, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
-            Instantiate(fireGameObjectD_, new Vector3(transform.position.x, transform.position.y, transform.position.z),Quaternion.identity);
+            Instantiate(fireGameObjectU_, transform.position,Quaternion.identity);
+            Instantiate(fireGameObjectD_, transform.position,Quaternion.identity);
         }
     }
 }
